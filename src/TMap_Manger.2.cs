@@ -22,7 +22,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			_tagId=37;//迷宮4
 			break;
 		case 12:
-			_tagId=0;//迷宮5
+			_tagId=1;//迷宮5
 			break;
 		case 13:
 			_tagId=88;//迷宮6上

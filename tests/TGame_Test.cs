@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization=true)]
+
+/// <summary>
+/// Builds the example's scene with a save folder of its own and drives it as the example's commands do.
+/// </summary>
+public class TGame_Test {
+	public TGame_Test(){
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH",Path.Combine(Path.GetTempPath(),"tmap_test_"+Guid.NewGuid().ToString("N")));
+		TGame_Server.Clear();
+	}
+
+	// Writes a prepared save in slot 0 (a new game changed by _set, the player at _map, _x, _y),
+	// then starts the game as the host does and lets the start-up end.
+	protected void Start(int _map=-1,float _x=0f,float _y=0f,Action<TGameData> _set=null){
+		if(_map>=0){
+			TScene.Build();
+			TGameData.Instance.Load(0);
+			TGameData.Instance.MapNo=_map;
+			TPlayer.Instance.Position=new Vector3(_x,_y,0f);
+			if(_set!=null){
+				_set(TGameData.Instance);
+			}
+			TGameData.Instance.Save(0);
+		}
+		TScene.Build();
+		UnityEngine.Random.InitState(1);
+		TGameData.Instance.Slot=0;
+		Host.Run(3f);
+	}
+
+	protected void Do(params string[] _cmd_ary){
+		foreach(string _cmd in _cmd_ary){
+			TScene.Run_Command(_cmd);
+		}
+	}
+
+	// Presses Z n times, a second apart.
+	protected void Press_Z(int _n){
+		for(int i=0;i<_n;i++){
+			Do("press Z","wait 1");
+		}
+	}
+
+	protected bool Saw(string _text){
+		return Host.Transcript.Exists(_line=>_line.Contains(_text));
+	}
+
+	protected TGameData Data{
+		get{ return TGameData.Instance; }
+	}
+}
