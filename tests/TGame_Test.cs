@@ -10,14 +10,19 @@ using Xunit;
 /// </summary>
 public class TGame_Test {
 	public TGame_Test(){
-		Environment.SetEnvironmentVariable("GAME_DATA_PATH",Path.Combine(Path.GetTempPath(),"tmap_test_"+Guid.NewGuid().ToString("N")));
+		New_Save_Folder();
 		TGame_Server.Clear();
+	}
+
+	protected void New_Save_Folder(){
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH",Path.Combine(Path.GetTempPath(),"tmap_test_"+Guid.NewGuid().ToString("N")));
 	}
 
 	// Writes a prepared save in slot 0 (a new game changed by _set, the player at _map, _x, _y),
 	// then starts the game as the host does and lets the start-up end.
 	protected void Start(int _map=-1,float _x=0f,float _y=0f,Action<TGameData> _set=null){
 		if(_map>=0){
+			New_Save_Folder();
 			TScene.Build();
 			TGameData.Instance.Load(0);
 			TGameData.Instance.MapNo=_map;
