@@ -51,6 +51,10 @@ public class TGame_Test {
 		}
 	}
 
+	protected bool At(float _x,float _y){
+		return Vector3.Distance(TPlayer.Instance.Position,new Vector3(_x,_y,0f))<0.05f;
+	}
+
 	protected bool Saw(string _text){
 		return Host.Transcript.Exists(_line=>_line.Contains(_text));
 	}
