@@ -51,6 +51,13 @@ public class TGame_Test {
 		}
 	}
 
+	// Presses Z a second apart until _done holds, at most _max times.
+	protected void Press_Z_Until(Func<bool> _done,int _max=60){
+		for(int i=0;i<_max&&!_done();i++){
+			Do("press Z","wait 1");
+		}
+	}
+
 	protected bool At(float _x,float _y){
 		return Vector3.Distance(TPlayer.Instance.Position,new Vector3(_x,_y,0f))<0.05f;
 	}
