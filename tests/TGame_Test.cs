@@ -14,7 +14,12 @@ public class TGame_Test {
 		TGame_Server.Clear();
 	}
 
+	// Each start gets a new save folder; the one before is removed.
 	protected void New_Save_Folder(){
+		string _old=Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+		if(_old!=null&&_old.Contains("tmap_test_")&&Directory.Exists(_old)){
+			Directory.Delete(_old,true);
+		}
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH",Path.Combine(Path.GetTempPath(),"tmap_test_"+Guid.NewGuid().ToString("N")));
 	}
 
