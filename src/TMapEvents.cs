@@ -21,6 +21,10 @@ public class TMapEvents : TMapObjs {
 		Clear_Objs();
 		MapEvent_List.Clear();
 		foreach(TMapObj_Data _data in TGameData.Instance.Get_Map_Data(_mapNo).Events){
+			// Map 0's slab and chest are left out once done.
+			if(_mapNo==0&&((_data.Id==1&&TGameData.Instance.Get_Events_Flag(22)>0)||(_data.Id==2&&TGameData.Instance.Get_Item28_Flag))){
+				continue;
+			}
 			TMapEvent _mapevent=Add_Obj("MapEvent",_data).AddComponent<TMapEvent>();
 			_mapevent.Id=_data.Id;
 			_mapevent.Type=_data.Type;

@@ -9,10 +9,12 @@ public partial class TMap_Manger : MonoBehaviour {
 		// The nearest actor within 0.48 is talked to; only without one is a map event searched.
 		FActor=null;
 		FMapEvent=null;
+		float _near=0.48f;
 		foreach(TActor _actor in TActors.Instance.Actor_List){
-			if(_actor.gameObject.activeSelf&&Vector3.Distance(_actor.transform.position,_pos)<=0.48f){
+			float _dist=Vector3.Distance(_actor.transform.position,_pos);
+			if(_actor.gameObject.activeSelf&&_dist<=_near){
 				FActor=_actor;
-				break;
+				_near=_dist;
 			}
 		}
 		if(FActor!=null){
@@ -101,8 +103,8 @@ public partial class TMap_Manger : MonoBehaviour {
 	}
 	//-------離開區域-------
 	public void OnMapArea_Exit(TMapArea _area){
-		// Leaving area 1 of map 36 without having passed it kills.
-		if((int)TGameData.Instance.MapNo==36&&_area.Id==1&&TGameData.Instance.Get_Events_Flag(55)!=1){
+		// Leaving area 1 of map 36 while event 55 is on and the player has not passed kills.
+		if((int)TGameData.Instance.MapNo==36&&_area.Id==1&&TGameData.Instance.Get_Events_Flag(55)==-1){
 			FMapArea=_area;
 			StartCoroutine(OnCoroutine_Disp_Event55_Exit());
 		}

@@ -23,20 +23,23 @@ public class TStatus_Plane : MonoBehaviour {
 	}
 	public void Show(){
 		gameObject.SetActive(true);
-		FText.text=string.Format("HP {0}/{1}\nMP {2}/{3}\nGold {4}",TGameData.Instance.HP,TGameData.Instance.Max_HP,TGameData.Instance.MP,TGameData.Instance.Max_MP,TGameData.Instance.Gold);
+		Update_Text();
 	}
 	public void Hiden(){
 		gameObject.SetActive(false);
 	}
-	// The texts print only while the plane is shown.
+	// The texts print only while the plane is shown; each update keeps the other two values.
+	void Update_Text(){
+		FText.text=string.Format("HP {0}/{1}\nMP {2}/{3}\nGold {4}",TGameData.Instance.HP,TGameData.Instance.Max_HP,TGameData.Instance.MP,TGameData.Instance.Max_MP,TGameData.Instance.Gold);
+	}
 	public void Update_HP(){
-		FText.text=string.Format("HP {0}/{1}",TGameData.Instance.HP,TGameData.Instance.Max_HP);
+		Update_Text();
 	}
 	public void Update_MP(){
-		FText.text=string.Format("MP {0}/{1}",TGameData.Instance.MP,TGameData.Instance.Max_MP);
+		Update_Text();
 	}
 	public void Update_Gold(){
-		FText.text=string.Format("Gold {0}",TGameData.Instance.Gold);
+		Update_Text();
 	}
 	public void Show_Shake(float _time){
 		FShake_Time=_time;

@@ -64,6 +64,7 @@ public class TTexts_Test : TGame_Test {
 		Do("press Z","wait 1","press Z","wait 1","press Z","wait 3");
 		Assert.Equal(1,Data.Get_Item_CC(1));
 		Assert.Equal(80,Data.Gold);
+		Assert.True(Saw("Status_Plane: HP 50/50 / MP 10/10 / Gold 80"));
 		Do("press X","wait 1","press Down","press Z","wait 1","press Z","wait 3");
 		Assert.Equal(0,Data.Get_Item_CC(1));
 		Assert.Equal(90,Data.Gold);
@@ -101,6 +102,11 @@ public class TTexts_Test : TGame_Test {
 		Assert.Equal(49,Data.Gold);
 		Do("press Z","wait 1");
 		Assert.True(At(17.801f,27.23f));
+		// The nearest boatman is talked to, not the first in reach.
+		Start(10,18.0f,27.6f);
+		Do("press Z","wait 1");
+		Assert.True(Saw("Actor13_Info"));
+		Assert.True(Saw("50 gold."));
 	}
 
 	[Fact]

@@ -72,6 +72,13 @@ public class TWorld_Test : TGame_Test {
 		Press_Z(5);
 		Assert.Equal(1,Data.Get_Arms_CC(28));
 		Assert.True(Data.Get_Item28_Flag);
+		// Once done, the slab and the chest are left out of a loaded map.
+		Start(0,33.28f,32.96f,_d=>{ _d.Set_Item_CC(21,1); _d.Set_Events_Flag(22,1); _d.Set_Events_Flag(23,1); });
+		Press_Z(5);
+		Assert.Equal(1,Data.Get_Events_Flag(23));
+		Start(0,35.84f,32.96f,_d=>_d.Get_Item28_Flag=true);
+		Press_Z(5);
+		Assert.Equal(0,Data.Get_Arms_CC(28));
 	}
 
 	[Fact]
@@ -235,6 +242,10 @@ public class TWorld_Test : TGame_Test {
 		Start(36,24.32f,19.84f,_d=>_d.Set_Events_Flag(55,-1));
 		Do("hold Up 0.5","wait 1","press Z","wait 1","hold Down 1","wait 3");
 		Assert.True(Saw("Player falls"));
+		// Before event 54 the area does nothing.
+		Start(36,23.5f,20.48f);
+		Do("hold Right 0.6","wait 4");
+		Assert.False(Saw("Player falls"));
 	}
 
 	[Fact]
