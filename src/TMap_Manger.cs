@@ -772,6 +772,10 @@ public partial class TMap_Manger : MonoBehaviour
 					}
 				}
 			}
+			else
+			{
+				FPoisoning_Position = Vector3.zero;
+			}
 			if ((TGameData.Instance.Get_Item_CC(25) > 0))
 			{
 				if ((TGameData.Instance.HP < TGameData.Instance.Max_HP))
@@ -801,6 +805,10 @@ public partial class TMap_Manger : MonoBehaviour
 						}
 						TStatus_Plane.Instance.Update_HP();
 					}
+				}
+				else
+				{
+					FItem25_Position = Vector3.zero;
 				}
 				if ((FItem25_Disp_Time > 0f))
 				{
@@ -865,6 +873,10 @@ public partial class TMap_Manger : MonoBehaviour
 						}
 						TStatus_Plane.Instance.Update_MP();
 					}
+				}
+				else
+				{
+					FItem26_Position = Vector3.zero;
 				}
 				if ((FItem26_Disp_Time > 0f))
 				{

@@ -25,9 +25,14 @@ public class TWorld_Test : TGame_Test {
 	}
 
 	[Fact]
-	public void Poison_Damage_Is_Truncated(){
+	public void Poison_Damage_Is_Truncated_And_Counts_Poisoned_Steps_Only(){
 		Start(3,10f,12f,_d=>{ _d.Poisoning=5; });
 		Do("hold Right 3");
+		Assert.Equal(50,Data.HP);
+		Data.Poisoning=0;
+		Do("hold Left 6");
+		Data.Poisoning=30;
+		Do("wait 0.2");
 		Assert.Equal(50,Data.HP);
 	}
 
