@@ -6,6 +6,6 @@ public class TItem_Info_Base {
 
 	// Whether the player can have it; to buy, the gold must be enough.
 	public virtual bool Can_Have(){
-		return Gold<=(int)TGameData.Instance.Gold;
+		return Gold<=TGameData.Instance.Gold;
 	}
 }

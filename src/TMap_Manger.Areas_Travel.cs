@@ -18,7 +18,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			}
 		}
 		if(FActor!=null){
-			switch((int)TGameData.Instance.MapNo){
+			switch(TGameData.Instance.MapNo){
 			case 1:
 				Disp_Map1_Talk();
 				break;
@@ -49,7 +49,7 @@ public partial class TMap_Manger : MonoBehaviour {
 	public void OnMapArea_Enter(TMapArea _area){
 		FMapArea=_area;
 		FOld_MapArea_Id=_area.Id;
-		switch((int)TGameData.Instance.MapNo){
+		switch(TGameData.Instance.MapNo){
 		case 7:
 			StartCoroutine(OnCoroutine_Disp_Item15_Maze());
 			break;
@@ -104,7 +104,7 @@ public partial class TMap_Manger : MonoBehaviour {
 	//-------離開區域-------
 	public void OnMapArea_Exit(TMapArea _area){
 		// Leaving area 1 of map 36 while event 55 is on and the player has not passed kills.
-		if((int)TGameData.Instance.MapNo==36&&_area.Id==1&&TGameData.Instance.Get_Events_Flag(55)==-1){
+		if(TGameData.Instance.MapNo==36&&_area.Id==1&&TGameData.Instance.Get_Events_Flag(55)==-1){
 			FMapArea=_area;
 			StartCoroutine(OnCoroutine_Disp_Event55_Exit());
 		}
@@ -127,7 +127,7 @@ public partial class TMap_Manger : MonoBehaviour {
 		TGameData.Instance.MapNo=_mapNo;
 		Builder_Map();
 		TPlayer.Instance.Position=_rpg_position;
-		TPlayer.Instance.Init((int)TGameData.Instance.MapNo==0);
+		TPlayer.Instance.Init(TGameData.Instance.MapNo==0);
 		TPlayer.Instance.RpgDir=_rpg_dir;
 		TCameraFollow.Instance.Init();
 		TCircle_Mask.Instance.FaderOut(TPlayer.Instance.Position+new Vector3(0,1.28f,0),_fadeout_time,true);

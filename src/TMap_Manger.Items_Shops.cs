@@ -104,10 +104,9 @@ public partial class TMap_Manger : MonoBehaviour {
 	}
 	//--------取得Ｒpg座標---------
 	public Vector3 Get_Map0_XY(){
-		// MapNo is cast to int before comparing. On map 0 the player's live local position is
-		// returned. On any other map the position comes from that map's tag entry in the map 0 tag
-		// table.
-		if((int)TGameData.Instance.MapNo==0){//在Rpg的情況下取得Ｒpg現在位置
+		// On map 0 the player's live local position is returned. On any other map the position
+		// comes from that map's tag entry in the map 0 tag table.
+		if(TGameData.Instance.MapNo==0){//在Rpg的情況下取得Ｒpg現在位置
 			return TPlayer.Instance.transform.localPosition;
 		}else{
 			int mapTagId=Get_Map_Tag();
@@ -123,7 +122,7 @@ public partial class TMap_Manger : MonoBehaviour {
 	public int Get_Map_Tag(){
 		// Any map number not listed below returns tag 0.
 		int _tagId=0;
-		switch((int)TGameData.Instance.MapNo){
+		switch(TGameData.Instance.MapNo){
 		case 1:
 		case 2:
 			_tagId=8;//迷宮1
@@ -282,7 +281,7 @@ public partial class TMap_Manger : MonoBehaviour {
 				// This is the experience still needed. Example: if the next level needs 500 and
 				// Exp is 420, _exp is 80 and message 1 shows "80". At zero or below, message 6 is
 				// used instead.
-				int _exp=TGameData.Instance.Get_Level_Exp((int)(TGameData.Instance.Level+1))-(int)TGameData.Instance.Exp;
+				int _exp=TGameData.Instance.Get_Level_Exp(TGameData.Instance.Level+1)-TGameData.Instance.Exp;
 				if(_exp>0){
 					_ins.Display_Shop_Menu("Record_Shop",1,2,_exp.ToString());//"再累積#點經驗就可升級![b]要寫入資料嗎?"
 				}else{
@@ -345,7 +344,7 @@ public partial class TMap_Manger : MonoBehaviour {
 		while(_ins.Wait_Shop_Menu_Flag){yield return null;}
 		if(_ins.Menu3_Ans==0){//选择-是
 			//是否有足夠支付的現金
-			if((int)TGameData.Instance.Gold<_gold){
+			if(TGameData.Instance.Gold<_gold){
 				//現金不足
 				_ins.Display_Shop_Text("Hotel_Shop",5);//"真抱歉本宿爪觝ル]下閉了…[b]換個地方安息…吧…"
 				while(_ins.Wait_Text_Flag){yield return null;}
@@ -411,7 +410,7 @@ public partial class TMap_Manger : MonoBehaviour {
 						if(_buy_item!=null){
 							TItems_Image.Instance.Info_Item=null;
 							//道具資料顯示
-							if((int)TGameData.Instance.Gold<_buy_item.Gold){
+							if(TGameData.Instance.Gold<_buy_item.Gold){
 								_ins.Display_Shop_Text("Item_Shop",3,_buy_item.Name,"$"+_buy_item.Gold.ToString());//"需要{0}#圓。資金不足喔!"
 							}else{
 								_ins.Display_Shop_Text("Item_Shop",10,_buy_item.Name,"$"+_buy_item.Gold.ToString());//"{0}#圓。真是尤物!!"
@@ -531,7 +530,7 @@ public partial class TMap_Manger : MonoBehaviour {
 						if(_buy_arms!=null){
 							TItems_Image.Instance.Info_Item=null;
 							//道具資料顯示去
-							if((int)TGameData.Instance.Gold<_buy_arms.Gold){
+							if(TGameData.Instance.Gold<_buy_arms.Gold){
 								_ins.Display_Shop_Text("Arms_Shop",3,_buy_arms.Name,"$"+_buy_arms.Gold.ToString());//"需要{0}#圓。資金不足喔!"
 							}else{
 								_ins.Display_Shop_Text("Arms_Shop",10,_buy_arms.Name,"$"+_buy_arms.Gold.ToString());//"{0}#圓。真是尤物!!"
@@ -577,7 +576,7 @@ public partial class TMap_Manger : MonoBehaviour {
 								TItems_Image.Instance.Info_Item=null;
 								//道具資料顯示
 								//判斷是否是目前已經裝備的武武器\防具
-								if(((int)TGameData.Instance.Used_Armor==_sale_arms.Id||(int)TGameData.Instance.Used_Arms==_sale_arms.Id)&&TGameData.Instance.Get_Arms_CC(_sale_arms.Id)==1){
+								if((TGameData.Instance.Used_Armor==_sale_arms.Id||TGameData.Instance.Used_Arms==_sale_arms.Id)&&TGameData.Instance.Get_Arms_CC(_sale_arms.Id)==1){
 									THelper.PlaySound(Used_Error_AudioClip);
 									_ins.Display_Shop_Text("Arms_Shop",12);//"此武武器\防具⑺参]有裝備]]]"
 								}else{
@@ -644,16 +643,16 @@ public partial class TMap_Manger : MonoBehaviour {
 		// Load runs only after the screen is covered. MapNo is read after this line, so it
 		// reflects the loaded save.
 		TGameData.Instance.Load(_slot);
-		if((int)TGameData.Instance.MapNo==0){
+		if(TGameData.Instance.MapNo==0){
 			TControl_Plane.Instance.Map_Icon_Off();	
 		}
 		Builder_Map();//地圖產生
 		PlayBgm(0.5f);						//背景音樂
-		TPlayer.Instance.Init((int)TGameData.Instance.MapNo==0);		//玩家初始值
+		TPlayer.Instance.Init(TGameData.Instance.MapNo==0);		//玩家初始值
 		// Position and direction are assigned after Init, so the saved values win over anything
 		// Init sets.
 		TPlayer.Instance.transform.position=new Vector3(TGameData.Instance.Player_X,TGameData.Instance.Player_Y,0);//玩家位置
-		TPlayer.Instance.RpgDir=(int)TGameData.Instance.Player_Dir;	
+		TPlayer.Instance.RpgDir=TGameData.Instance.Player_Dir;	
 		TControl_Plane.Instance.Hiden();			//左右列隱藏
 		TCameraFollow.Instance.Init ();				//cam鎖定
 		TUsed_Items_Plane.Instance.Hiden();			//道具隱藏
@@ -696,7 +695,7 @@ public partial class TMap_Manger : MonoBehaviour {
 	//=======顯示==========
 	void Disp_Map_FX(int _idx,Transform _tran,Vector3 _position){
 		// _idx indexes FX_Map_prefab_ary directly. An index outside the array throws.
-		GameObject _go=(GameObject)Instantiate(FX_Map_prefab_ary[_idx]);
+		GameObject _go=Instantiate(FX_Map_prefab_ary[_idx]);
 		_go.transform.parent=_tran;
 		//添加戶殺自己的Script
 		if(_go.GetComponent<SelfDestruct>()==null){
@@ -716,7 +715,7 @@ public partial class TMap_Manger : MonoBehaviour {
 	}
 	//=======顯示==========
 	void Disp_Map_FX(int _idx,Vector3 _position){
-		GameObject _go=(GameObject)Instantiate(FX_Map_prefab_ary[_idx]);
+		GameObject _go=Instantiate(FX_Map_prefab_ary[_idx]);
 		//添加戶殺自己的Script
 		if(_go.GetComponent<SelfDestruct>()==null){
 			_go.AddComponent<SelfDestruct>();	
@@ -781,7 +780,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			// The sprite number cycles through 0 to 7. For example, 7 becomes 8, which is reset to
 			// 0.
 			TGameData.Instance.Player_SpriteNo++;
-			if((int)TGameData.Instance.Player_SpriteNo>=8){
+			if(TGameData.Instance.Player_SpriteNo>=8){
 				TGameData.Instance.Player_SpriteNo=0;
 			}
 			TPlayer.Instance.Change_Rpg();
@@ -811,14 +810,14 @@ public partial class TMap_Manger : MonoBehaviour {
 		case 1:
 			// At or above max HP, HP is set back to max and message 14 is shown instead of
 			// healing.
-			if((int)TGameData.Instance.HP>=(int)TGameData.Instance.Max_HP){//HP超過*辱
+			if(TGameData.Instance.HP>=TGameData.Instance.Max_HP){//HP超過*辱
 				TGameData.Instance.HP=TGameData.Instance.Max_HP;//HP超過*辱
 				_ins.Display_Info_Text(14,_player_name,_item_name);
 			}else{
 				// This heals a third of Max_HP, truncated. Example: Max_HP 100 gives +33. The
 				// result is then capped at Max_HP.
 				TGameData.Instance.HP+=(int)(TGameData.Instance.Max_HP/3f);//HP+
-				if((int)TGameData.Instance.HP>(int)TGameData.Instance.Max_HP){//HP超過*辱
+				if(TGameData.Instance.HP>TGameData.Instance.Max_HP){//HP超過*辱
 					TGameData.Instance.HP=TGameData.Instance.Max_HP;
 				}
 				_ins.Display_Info_Text(15,_player_name,_item_name);
@@ -849,7 +848,7 @@ public partial class TMap_Manger : MonoBehaviour {
 				// This heals half of Max_HP, truncated. Example: Max_HP 101 gives +50, capped at
 				// Max_HP.
 				TGameData.Instance.HP+=(int)(TGameData.Instance.Max_HP/2f);//HP+
-				if((int)TGameData.Instance.HP>(int)TGameData.Instance.Max_HP){//HP超過*辱
+				if(TGameData.Instance.HP>TGameData.Instance.Max_HP){//HP超過*辱
 					TGameData.Instance.HP=TGameData.Instance.Max_HP;
 				}
 				_ins.Display_Info_Text(15,_player_name,_item_name);
@@ -876,7 +875,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			// Adject_MP accumulates across uses. Max_MP is rebuilt as the level's base MP plus the
 			// total bonus, then MP is refilled to it.
 			TGameData.Instance.Adject_MP+=_add_mp;//cal微量
-			TGameData.Instance.Max_MP=TGameData.Instance.Get_Level_MP ((int)(TGameData.Instance.Level))+TGameData.Instance.Adject_MP;//增加之度
+			TGameData.Instance.Max_MP=TGameData.Instance.Get_Level_MP (TGameData.Instance.Level)+TGameData.Instance.Adject_MP;//增加之度
 			TGameData.Instance.MP=TGameData.Instance.Max_MP;
 			_ins.Display_Info_Text(19,_player_name,_item_name);
 			while(_ins.Wait_Text_Flag){yield return null;}

@@ -18,19 +18,19 @@ public partial class TMap_Manger : MonoBehaviour {
     THelper.PlaySound(_efx);
     // Scenes are chosen first by map number and then by event id. A pair that is not listed only
     // hides the search pointer.
-    if ((int)(TGameData.Instance.MapNo) == 0) {
+    if (TGameData.Instance.MapNo == 0) {
       if (FMapEvent.Id == 1) {
         StartCoroutine(OnCoroutine_Disp_Event22());
       } else if (FMapEvent.Id == 2) {
         StartCoroutine(OnCoroutine_Disp_Arms28());
       }
-    } else if (((int)(TGameData.Instance.MapNo) == 5) && (FMapEvent.Id == 1)) {
+    } else if ((TGameData.Instance.MapNo == 5) && (FMapEvent.Id == 1)) {
       StartCoroutine(OnCoroutine_Disp_Event39());
-    } else if ((int)(TGameData.Instance.MapNo) == 11) {
+    } else if (TGameData.Instance.MapNo == 11) {
       if ((FMapEvent.Id >= 1) && (FMapEvent.Id <= 8)) {
         StartCoroutine(OnCoroutine_Disp_Item28());
       }
-    } else if ((int)(TGameData.Instance.MapNo) == 30) {
+    } else if (TGameData.Instance.MapNo == 30) {
       if (FMapEvent.Id == 1) {
         // On map 30, event 1 moves through a chain of flags. Flag 29 unset comes first, then flag
         // 48 unset, then flag 48 equal to 1, and any other state shows the last scene.
@@ -751,7 +751,7 @@ public partial class TMap_Manger : MonoBehaviour {
       TPlayer.Instance.Position = _vec0;
 
       PlayBgm(0.5f);
-      TPlayer.Instance.Init((int)TGameData.Instance.MapNo == 0);
+      TPlayer.Instance.Init(TGameData.Instance.MapNo == 0);
       TPlayer.Instance.RpgDir = 6;
 
       TCameraFilter.Instance.Show_Blur_Radial_Fast_Out();
@@ -839,7 +839,7 @@ public partial class TMap_Manger : MonoBehaviour {
       TPlayer.Instance.Position = _vec0;
 
       PlayBgm(0.5f);
-      TPlayer.Instance.Init((int)TGameData.Instance.MapNo == 0);
+      TPlayer.Instance.Init(TGameData.Instance.MapNo == 0);
       TPlayer.Instance.RpgDir = 6;
 
       TCameraFilter.Instance.Show_Blur_Radial_Fast_Out();

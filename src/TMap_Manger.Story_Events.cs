@@ -135,7 +135,7 @@ public partial class TMap_Manger : MonoBehaviour
 			for(int i = 0;i<3;i++){
 				Disp_Map_FX(0,_actor1.transform);
 				// The gaps shrink each pass: 1.0, 0.75, then 0.5 seconds.
-				yield return new WaitForSeconds(1.0f - (float)i * 0.25f);
+				yield return new WaitForSeconds(1.0f - i * 0.25f);
 			}
 		
 			

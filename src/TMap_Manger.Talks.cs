@@ -43,7 +43,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			
 			// The heal is truncated to a whole number. With Max_HP 100 this adds 33, and item 3
 			// below adds 50. HP is then capped at Max_HP.
-			TGameData.Instance.HP += (int)(TGameData.Instance.Max_HP / 3);
+			TGameData.Instance.HP += TGameData.Instance.Max_HP / 3;
 			
 			// Message 14 is shown whenever HP ends at the cap, even if this use is what filled it.
 			// Message 15 is shown only when HP is still below the maximum.
@@ -65,7 +65,7 @@ public partial class TMap_Manger : MonoBehaviour {
 			break;
 		case 3:
 			
-			TGameData.Instance.HP += (int)(TGameData.Instance.Max_HP / 2);
+			TGameData.Instance.HP += TGameData.Instance.Max_HP / 2;
 			
 			if( TGameData.Instance.HP >= TGameData.Instance.Max_HP ){
 				

@@ -238,7 +238,7 @@ public partial class TMap_Manger : MonoBehaviour
 	{
 		get
 		{
-			return TGameData.Instance.Get_Map_Data((int)TGameData.Instance.MapNo);
+			return TGameData.Instance.Get_Map_Data(TGameData.Instance.MapNo);
 		}
 	}
 #endregion
@@ -390,14 +390,14 @@ public partial class TMap_Manger : MonoBehaviour
 		// The build time is stamped before the parts are built, and every part is built from the
 		// same MapNo.
 		MapTop_Time = Time.realtimeSinceStartup;
-		FMapCells.Builder_Map((int)TGameData.Instance.MapNo);
-		FMapTops.Builder_Map((int)TGameData.Instance.MapNo);
-		FActTags.Builder_Map((int)TGameData.Instance.MapNo);
-		FActors.Builder_Map((int)TGameData.Instance.MapNo);
-		FMapDoors.Builder_Map((int)TGameData.Instance.MapNo);
-		FMapTreasures.Builder_Map((int)TGameData.Instance.MapNo);
-		FMapEvents.Builder_Map((int)TGameData.Instance.MapNo);
-		FMapAreas.Builder_Map((int)TGameData.Instance.MapNo);
+		FMapCells.Builder_Map(TGameData.Instance.MapNo);
+		FMapTops.Builder_Map(TGameData.Instance.MapNo);
+		FActTags.Builder_Map(TGameData.Instance.MapNo);
+		FActors.Builder_Map(TGameData.Instance.MapNo);
+		FMapDoors.Builder_Map(TGameData.Instance.MapNo);
+		FMapTreasures.Builder_Map(TGameData.Instance.MapNo);
+		FMapEvents.Builder_Map(TGameData.Instance.MapNo);
+		FMapAreas.Builder_Map(TGameData.Instance.MapNo);
 		FMapArea_Type_List.Clear();
 		// This flag is set on every build, including rebuilds of a map already flagged.
 		TGameData.Instance.Set_Maps_Flag(TGameData.Instance.MapNo, true);
@@ -414,7 +414,7 @@ public partial class TMap_Manger : MonoBehaviour
 		// them.
 		if ((TGameData.Instance.MapNo > 0))
 		{
-			switch ((int)TGameData.Instance.MapNo)
+			switch (TGameData.Instance.MapNo)
 			{
 				case 13:
 					if ((TGameData.Instance.Get_Events_Flag(2) <= 0))
@@ -692,7 +692,7 @@ public partial class TMap_Manger : MonoBehaviour
 						TBlood_Image.Instance.Hiden();
 					}
 					TPlayer.Instance.Init(TGameData.Instance.MapNo == 0);
-					TPlayer.Instance.RpgDir = (int)TGameData.Instance.Player_Dir;
+					TPlayer.Instance.RpgDir = TGameData.Instance.Player_Dir;
 					Instance.Map_On();
 					TStatus_Plane.Instance.Hiden();
 					TControl_Plane.Instance.Map_Icon_Off();
@@ -755,7 +755,7 @@ public partial class TMap_Manger : MonoBehaviour
 					// Damage is Max_HP * Poisoning / 300, truncated; Max_HP 200 and Poisoning 30
 					// take 20 HP, while Max_HP 50 and Poisoning 5 give 0.83, which truncates to no
 					// damage.
-					TGameData.Instance.HP = TGameData.Instance.HP - (int)((float)TGameData.Instance.Max_HP * (TGameData.Instance.Poisoning / 300f));
+					TGameData.Instance.HP = TGameData.Instance.HP - (int)(TGameData.Instance.Max_HP * (TGameData.Instance.Poisoning / 300f));
 					// HP is clamped at 0 so the equality test below detects death.
 					if ((TGameData.Instance.HP <= 0))
 					{

@@ -64,7 +64,7 @@ public class TPlayer : MonoBehaviour {
 	}
 	//-------換裝-------
 	public void Change_Rpg(){
-		Debug.Log("player sprite "+(int)TGameData.Instance.Player_SpriteNo);
+		Debug.Log("player sprite "+TGameData.Instance.Player_SpriteNo);
 	}
 	//-------走到某處-------
 	public void MoveTo_Position(Vector3 _position,int _dir){

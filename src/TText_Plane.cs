@@ -87,7 +87,7 @@ public class TText_Plane : MonoBehaviour {
 	}
 	// Actor texts belong to the current map.
 	public void Display_Actor_Text(int _actor,int _no,string _a0=null){
-		Display_Text(TText_Datas.Format_Text(TText_Datas.Instance.Get_Actor_Text((int)TGameData.Instance.MapNo,_actor,_no),_a0),true);
+		Display_Text(TText_Datas.Format_Text(TText_Datas.Instance.Get_Actor_Text(TGameData.Instance.MapNo,_actor,_no),_a0),true);
 	}
 	public void Display_Info_Text(int _no,string _a0,string _a1=null){
 		Display_Text(TText_Datas.Format_Text(TText_Datas.Instance.Get_Info_Text(_no),_a0,_a1),true);
