@@ -14,8 +14,7 @@ public partial class TMap_Manger : MonoBehaviour {
   //2:地圖寶物箱.
   private void Disp_Map_Event() {
 
-    AudioClip _efx = Search_Info_AudioClip;
-    THelper.PlaySound(_efx);
+    THelper.PlaySound(Search_Info_AudioClip);
     // Scenes are chosen first by map number and then by event id. A pair that is not listed only
     // hides the search pointer.
     if (TGameData.Instance.MapNo == 0) {
@@ -61,8 +60,7 @@ public partial class TMap_Manger : MonoBehaviour {
         yield return null;
       }
 
-      AudioClip _src = Talk_Menu_AudioClip;
-      THelper.PlaySound(_src);
+      THelper.PlaySound(Talk_Menu_AudioClip);
       _ins.Display_Talk_Menu(0, TText_Datas.Instance.Get_Menu_Text(57), TText_Datas.Instance.Get_Menu_Text(49));
       while (_ins.Wait_Talk_Menu) {
         yield return null;
@@ -128,8 +126,7 @@ public partial class TMap_Manger : MonoBehaviour {
         yield return null;
       }
 
-      AudioClip _src = Talk_Menu_AudioClip;
-      THelper.PlaySound(_src);
+      THelper.PlaySound(Talk_Menu_AudioClip);
       _ins.Display_Talk_Menu(0, TText_Datas.Instance.Get_Menu_Text(63), TText_Datas.Instance.Get_Menu_Text(49));
       while (_ins.Wait_Talk_Menu) {
         yield return null;
@@ -299,16 +296,14 @@ public partial class TMap_Manger : MonoBehaviour {
       yield return null;
     }
 
-    AudioClip _src = Talk_Menu_AudioClip;
-    THelper.PlaySound(_src);
+    THelper.PlaySound(Talk_Menu_AudioClip);
     _ins.Display_Talk_Menu(0, TText_Datas.Instance.Get_Menu_Text(51), TText_Datas.Instance.Get_Menu_Text(49));
     while (_ins.Wait_Talk_Menu) {
       yield return null;
     }
     if (_ins.Talk_Menu_Ans == 0) {
       //TSE.
-      _src = Open_Treasure_AudioClip;
-      THelper.PlaySound(_src);
+      THelper.PlaySound(Open_Treasure_AudioClip);
 
       _ins.Hiden_Text();
 
@@ -322,8 +317,7 @@ public partial class TMap_Manger : MonoBehaviour {
 
       TCameraFilter.Instance.Show_Atmosphere_Snow_8bits(1.0f);
       // 取得道具的音效.
-      _src = Get_Item28_AudioClip;
-      THelper.PlaySound(_src);
+      THelper.PlaySound(Get_Item28_AudioClip);
       // The weapon is added and Get_Item28_Flag is set in the same step, so the lake battle only
       // comes up once the item is held.
       TGameData.Instance.Add_Arms_CC(28, 1);
@@ -353,8 +347,7 @@ public partial class TMap_Manger : MonoBehaviour {
       yield return null;
     }
 
-    AudioClip _l_src = Talk_Menu_AudioClip;
-    THelper.PlaySound(_l_src);
+    THelper.PlaySound(Talk_Menu_AudioClip);
 
     switch (FMapArea.Id) {
       // These area ids show menu text 65 for the middle option, and all other areas show 67.
@@ -528,8 +521,7 @@ public partial class TMap_Manger : MonoBehaviour {
       yield return null;
     }
 
-    AudioClip _src = Talk_Menu_AudioClip;
-    THelper.PlaySound(_src);
+    THelper.PlaySound(Talk_Menu_AudioClip);
 
     _ins.Display_Talk_Menu(0, TText_Datas.Instance.Get_Menu_Text(68), TText_Datas.Instance.Get_Menu_Text(69), TText_Datas.Instance.Get_Menu_Text(49));
     while (_ins.Wait_Talk_Menu) {
@@ -624,7 +616,7 @@ public partial class TMap_Manger : MonoBehaviour {
           _idx = _y * 128 + _x;
           _idx = TMapCells.Instance.Bin_Tbl[_idx];
           TMapCells.Instance.MapCell_Tbl[_x, _y].GetComponent<TMapCell>().SprNo = _idx;
-          TMapCells.Instance.MapCell_Tbl[_x, _y].GetComponent<BoxCollider2D>().enabled = TMapCells.Instance.MapCell_Collider2D_ary[_idx] == 0 ? false : true;
+          TMapCells.Instance.MapCell_Tbl[_x, _y].GetComponent<BoxCollider2D>().enabled = TMapCells.Instance.MapCell_Collider2D_ary[_idx] != 0;
 
           Disp_Map_FX(20, TMapCells.Instance.MapCell_Tbl[_x, _y].transform.position);
 
@@ -905,7 +897,7 @@ public partial class TMap_Manger : MonoBehaviour {
   //D:等待戰鬥結束.
   private bool Wait_Combat_End() {
     // This returns true while Win_Status is still 0, that is, while the fight is still undecided.
-    return TFights_Manger.Instance.Win_Status == 0 ? true : false;
+    return TFights_Manger.Instance.Win_Status == 0;
   }
 
   /////////////////////////////////////

@@ -744,8 +744,6 @@ public partial class TMap_Manger : MonoBehaviour {
 		}
 
 		TActor _actor = null;
-		TActor _actor8 = TActors.Instance.Get_Actor( 8 );
-		TActor _actor15 = TActors.Instance.Get_Actor( 15 );
 		
 		int _cc = _ary.GetLength(0);
 		for( int i = 0; i < _cc; ++i ){
