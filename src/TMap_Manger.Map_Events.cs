@@ -613,7 +613,7 @@ public partial class TMap_Manger : MonoBehaviour {
           // Cells are stored row by row, 128 to a row. For example, x=3, y=2 gives index 259.
           // Bin_Tbl then turns that index into the sprite number, and the same number picks the
           // collider flag.
-          _idx = _y * 128 + _x;
+          _idx = _y * TMapCells.MAP_SIZE + _x;
           _idx = TMapCells.Instance.Bin_Tbl[_idx];
           TMapCells.Instance.MapCell_Tbl[_x, _y].GetComponent<TMapCell>().SprNo = _idx;
           TMapCells.Instance.MapCell_Tbl[_x, _y].GetComponent<BoxCollider2D>().enabled = TMapCells.Instance.MapCell_Collider2D_ary[_idx] != 0;

@@ -469,7 +469,7 @@ public partial class TMap_Manger : MonoBehaviour
 			if(_actor_id == -1){
 				_ins.Hiden_Text();
 				
-				TPlayer.Instance.MoveTo_Offset(new Vector3(0.0f,0.32f,0.0f),0);
+				TPlayer.Instance.MoveTo_Offset(new Vector3(0.0f,TMapCells.CELL_SIZE,0.0f),0);
 			
 				while(TPlayer.Instance.Wait_MoveTo_End){
 					yield return null;

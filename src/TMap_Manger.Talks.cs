@@ -569,32 +569,32 @@ public partial class TMap_Manger : MonoBehaviour {
 	{
 		switch( FActor.Id ){
 		case 1:
+			int[,] _msg_ary1 = new int[,] { 	{FActor.Id,1} };
+			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary1 ));
+			break;
+		case 2:
 			int[,] _msg_ary2 = new int[,] { 	{FActor.Id,1} };
 			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary2 ));
 			break;
-		case 2:
-			int[,] _msg_ary4 = new int[,] { 	{FActor.Id,1} };
+		case 3:
+			int[,] _msg_ary3 = new int[,] { 	{FActor.Id,1} };
+			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary3 ));
+			break;
+		case 4:
+			int[,] _msg_ary4 = new int[,] { 	{FActor.Id,1}, {FActor.Id,2}, {FActor.Id,3} };
 			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary4 ));
 			break;
-		case 3:
+		case 5:
 			int[,] _msg_ary5 = new int[,] { 	{FActor.Id,1} };
 			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary5 ));
 			break;
-		case 4:
-			int[,] _msg_ary6 = new int[,] { 	{FActor.Id,1}, {FActor.Id,2}, {FActor.Id,3} };
+		case 6:
+			int[,] _msg_ary6 = new int[,] { 	{FActor.Id,1} };
 			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary6 ));
 			break;
-		case 5:
+		case 7:
 			int[,] _msg_ary7 = new int[,] { 	{FActor.Id,1} };
 			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary7 ));
-			break;
-		case 6:
-			int[,] _msg_ary10 = new int[,] { 	{FActor.Id,1} };
-			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary10 ));
-			break;
-		case 7:
-			int[,] _msg_ary = new int[,] { 	{FActor.Id,1} };
-			StartCoroutine(OnCoroutine_Disp_Actor_Talk( FActor.Id, _msg_ary ));
 			break;
 		case 8:
 			int[,] _msg_ary8 = new int[,] { 	{FActor.Id,1} };

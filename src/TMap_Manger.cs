@@ -326,10 +326,10 @@ public partial class TMap_Manger : MonoBehaviour
 			FMapAreas = _obj.AddComponent<TMapAreas>();
 		}
 		// Four HP and four MP ring images must exist as children named with suffixes 0 to 3.
-		for (int size = 0; (size < 4); size++)
+		for (int i = 0; (i < 4); i++)
 		{
-			HP_Circle_Image_ary[size] = THelper.GetChild_Component<Image>(gameObject, string.Format("HP_Circle_Image{0}", size), true);
-			MP_Circle_Image_ary[size] = THelper.GetChild_Component<Image>(gameObject, string.Format("MP_Circle_Image{0}", size), true);
+			HP_Circle_Image_ary[i] = THelper.GetChild_Component<Image>(gameObject, string.Format("HP_Circle_Image{0}", i), true);
+			MP_Circle_Image_ary[i] = THelper.GetChild_Component<Image>(gameObject, string.Format("MP_Circle_Image{0}", i), true);
 		}
 	}
 	
