@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Build issue: start-up, the back key, map music and the rules Builder_Map rests on.
+// Start-up, the back key, map music and the rules Builder_Map rests on.
 public class TBuild_Test : TGame_Test {
 	[Fact]
 	public void New_Game_Starts_On_Map2_With_The_Opening_Event(){

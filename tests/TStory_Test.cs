@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Story issue: warps, the event warp and the story events.
+// Warps, the event warp and the story events.
 public class TStory_Test : TGame_Test {
 	[Fact]
 	public void Maze_Warp_Moves_To_The_Maze_Tag_On_Map0_Or_Starts_Nothing(){

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Texts issue: held gold, shops, talks, item and move use, saving and loading.
+// Held gold, shops, talks, item and move use, saving and loading.
 public class TTexts_Test : TGame_Test {
 	// Starts beside actor _id of map 10 (actors stand at (1.92*id, 33.28)) and talks to it.
 	void Talk_Map10(int _id,System.Action<TGameData> _set=null){

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// World issue: walking effects, fights, game over, map events and areas.
+// Walking effects, fights, game over, map events and areas.
 public class TWorld_Test : TGame_Test {
 	bool Shown(MonoBehaviour _panel){
 		return _panel.gameObject.activeSelf;
